@@ -1,0 +1,27 @@
+using System;
+
+namespace Generators.Models
+{
+    class GetItem : Item
+    {
+        public GetItem()
+            : base()
+        {
+            Index = 1;
+        }
+        public override string ToString()
+        {
+            string s = "";
+            if (Dimensions > 0)
+            {
+                string zeroes, parameters;
+                CreateArrayParameters(out zeroes, out parameters);
+                s = string.Format("{0}", string.Format(Templates.StringFormatArray, "GET_" + Name, Item.Capitalize(Name), Name, zeroes, parameters));
+
+            }
+            else
+                s = string.Format("{0}", string.Format(Templates.StringFormat, "GET_" + Name, Item.Capitalize(Name), Name));
+            return s;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace Generators.Models
+{
+    class SetAItem : Item
+    {
+        public SetAItem()
+            : base()
+        {
+            Index = 11;
+        }
+
+        public override string ToString()
+        {
+            string s = "";
+            if (Dimensions > 0)
+            {
+                string zeroes, parameters;
+                CreateArrayParameters(out zeroes, out parameters);
+                s = string.Format("{0}", string.Format(Templates.StringFormatSETAArray, "SETA_" + Name, Name, zeroes + ", ", parameters));
+            }
+            else
+                s = string.Format("{0}", string.Format(Templates.StringFormatSETAArray, "SETA_" + Name, Name, "", ""));
+            return s;
+        }
+    }
+}

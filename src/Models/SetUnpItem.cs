@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+
+namespace Generators.Models
+{
+    class SetUnpItem : Item
+    {
+        public SetUnpItem()
+            : base()
+        {
+            Index = 12;
+        }
+
+        public override string ToString()
+        {
+            string s = "";
+            if (Type == null)
+            {
+                if ((Name.Length >= 4) && (Name.Substring(0, 3) == "lv_"))
+                {
+                    Program.Log.LogMessage("WARNING: SETUNP access to " + Name + " found, type is inferred flag, if this is wrong manually change it");
+                    Type = "flag";
+                }
+                else
+                {
+                    Program.Log.LogMessage("WARNING: SETUNP access to " + Name + " found, no type can be inferred, it has to be manually changed in the _MCR header file");
+                    Type = "<type>";
+                }
+            }
+            else
+            {
+                Program.Log.LogMessage("WARNING: SETUNP access to " + Name + " found, type got from old mcr file (" + Type + "), if incorrect, it has to be manually changed in the _MCR header file");
+            }
+            if (Dimensions > 0)
+            {
+                string zeroes, parameters;
+                CreateArrayParameters(out zeroes, out parameters);
+                s = string.Format("{0}", string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, zeroes + ", x", parameters, Type));
+
+            }
+            else
+                s = string.Format("{0}", string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, "x", "", Type));
+            return s;
+        }
+    }
+}
