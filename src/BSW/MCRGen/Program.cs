@@ -9,6 +9,7 @@ namespace Generators
         public static Logger Log;
         static void Main(string[] args)
         {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             string fileLocation = null;
             string mcrContent = null;
 
