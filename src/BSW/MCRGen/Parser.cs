@@ -418,7 +418,7 @@ namespace Generators
 
         private bool isValidFunctionName(int idx)
         {
-            if (idx >= 1 && Enumerable.Contains(Templates.ValidTypeSpecifiers, atoms[idx - 1]))
+            if (idx >= 1 && Templates.ValidTypeSpecifiers.Contains(atoms[idx - 1]))
             {
                 if (idx < (atoms.Count - 1) && atoms[idx + 1] == "(")
                 {
@@ -550,27 +550,7 @@ namespace Generators
 
                 finalOutput.WriteLine(talvenorHeader);
 
-                s = String.Format(@"#ifndef {0}
-#define {0}
-#undef ACTION_ID_NONE
-#undef RUNNABLE_ID_NONE
-#define ACTION_ID_NONE 0
-#define RUNNABLE_ID_NONE 0
-{1}#endif
-
-#if !(defined RUNNABLE_ID || defined ACTION_ID)
-#error ""No RUNNABLE_ID or ACTION_ID defined""
-#endif
-#ifndef RUNNABLE_ID
-#define RUNNABLE_ID RUNNABLE_ID_NONE
-#endif
-#ifndef ACTION_ID
-#define ACTION_ID ACTION_ID_NONE
-#endif
-
-
-/* Getters and setters for everyone */
-",  fileName.Replace('.', '_').ToUpper(),
+                s = String.Format(Templates.HeaderPart, fileName.Replace('.', '_').ToUpper(),
     return_ids.ToString());
 
                 finalOutput.Write(s);
@@ -590,17 +570,7 @@ namespace Generators
                     }
                 }
 
-                finalOutput.Write(@"
-#undef RUNNABLE_ID
-#define RUNNABLE_ID RUNNABLE_ID_NONE
-#undef ACTION_ID
-#define ACTION_ID ACTION_ID_NONE
-
-#if !((RUNNABLE_ID == RUNNABLE_ID_NONE) && (ACTION_ID == RUNNABLE_ID_NONE))
-#error ""Illegal RUNNABLE_ID or ACTION_ID found""
-#endif
-
-");
+                finalOutput.Write(Templates.FooterPart);
 
             }
         }
