@@ -14,9 +14,9 @@ namespace Generators.Models
             string s = "";
             if (Dimensions > 0)
             {
-                string zeroes, parameters;
-                CreateArrayParameters(out zeroes, out parameters);
-                s = string.Format("{0}", string.Format(Templates.StringFormatArray, "GET_" + Name, Item.Capitalize(Name), Name, zeroes, parameters));
+                string parameters, indexes;
+                CreateArrayParameters(out parameters, out indexes);
+                s = string.Format("{0}", string.Format(Templates.StringFormatArray, "GET_" + Name, Item.Capitalize(Name), Name, parameters, indexes));
 
             }
             else

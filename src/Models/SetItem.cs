@@ -15,9 +15,9 @@ namespace Generators.Models
             string s = "";
             if (Dimensions > 0)
             {
-                string zeroes, parameters;
-                CreateArrayParameters(out zeroes, out parameters);
-                s = string.Format("{0}", string.Format(Templates.StringFormatSET, "SET_" + Name, Name, zeroes, parameters));
+                string parameters, indexes;
+                CreateArrayParameters(out parameters, out indexes);
+                s = string.Format("{0}", string.Format(Templates.StringFormatSET, "SET_" + Name, Name, parameters, indexes));
             }
             else
                 s = string.Format("{0}", string.Format(Templates.StringFormatSETArray, "SET_" + Name, Name));

@@ -33,9 +33,9 @@ namespace Generators.Models
             }
             if (Dimensions > 0)
             {
-                string zeroes, parameters;
-                CreateArrayParameters(out zeroes, out parameters);
-                s = string.Format("{0}", string.Format(Templates.StringFormatSETRUNPArray, "SETRUNP_" + Name, Name, zeroes, parameters, Type));
+                string parameters, indexes;
+                CreateArrayParameters(out parameters, out indexes);
+                s = string.Format("{0}", string.Format(Templates.StringFormatSETRUNPArray, "SETRUNP_" + Name, Name, parameters, indexes, Type));
 
             }
             else

@@ -33,9 +33,9 @@ namespace Generators.Models
             }
             if (Dimensions > 0)
             {
-                string zeroes, parameters;
-                CreateArrayParameters(out zeroes, out parameters);
-                s = string.Format("{0}", string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, zeroes + ", x", parameters, Type));
+                string parameters, indexes;
+                CreateArrayParameters(out parameters, out indexes);
+                s = string.Format("{0}", string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, parameters + ", x", indexes, Type));
 
             }
             else

@@ -538,20 +538,20 @@ namespace Generators
 
             using (var finalOutput = new StreamWriter(file, false, Encoding.GetEncoding(1252)))
             {
-                int return_id_counter = 0;
+                int runnable_id_counter = 0;
                 string s;
-                var return_ids = new StringBuilder();
-                return_ids.AppendLine("#define RUNNABLE_ID_" + fileName.Substring(0, fileName.Length - 6) + "_utest 0");
+                var runnable_ids = new StringBuilder();
+                runnable_ids.AppendLine("#define RUNNABLE_ID_" + fileName.Substring(0, fileName.Length - 6) + "_utest 0");
                 foreach (var r in RunnableList)
                 {
-                    return_id_counter++;
-                    return_ids.AppendLine("#define " + r.Name + " " + return_id_counter);
+                    runnable_id_counter++;
+                    runnable_ids.AppendLine("#define " + r.Name + " " + runnable_id_counter);
                 }
 
                 finalOutput.WriteLine(talvenorHeader);
 
                 s = String.Format(Templates.HeaderPart, fileName.Replace('.', '_').ToUpper(),
-    return_ids.ToString());
+    runnable_ids.ToString());
 
                 finalOutput.Write(s);
 

@@ -10,7 +10,7 @@ namespace Generators
         static void Main(string[] args)
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            string fileLocation = null;
+            string fileContent = null;
             string mcrContent = null;
 
             //do validation
@@ -32,7 +32,7 @@ namespace Generators
             {
                 using (var stream = new StreamReader(Configuration.FileName))
                 {
-                    fileLocation = Remove_comments(stream.ReadToEnd());
+                    fileContent = Remove_comments(stream.ReadToEnd());
                 }
             }
             catch (System.IO.FileNotFoundException)
@@ -53,7 +53,7 @@ namespace Generators
 
             //execute 
             var parser = new Parser();
-            parser.Parse(fileLocation, mcrContent);
+            parser.Parse(fileContent, mcrContent);
             parser.WriteOutput(mcrFileLocation);
 
             //generate log at the end

@@ -19,16 +19,16 @@ namespace Generators
             return Char.ToUpper(str[0]) + str.Substring(1);
         }
 
-        protected void CreateArrayParameters(out string s_param, out string s_param_array)
+        protected void CreateArrayParameters(out string parameters, out string indexes)
         {
-            s_param = "";
-            s_param_array = "";
+            parameters = "";
+            indexes = "";
             for (int i = 0; i < Dimensions; i++)
             {
-                s_param += "i" + i + ", ";
-                s_param_array += "[i" + i + "]";
+                parameters += "i" + i + ", ";
+                indexes += "[i" + i + "]";
             }
-            s_param = s_param.TrimEnd(',', ' ');
+            parameters = parameters.TrimEnd(',', ' ');
         }
 
         public override bool Equals(object obj)
