@@ -36,11 +36,11 @@ namespace Generators.Models
             {
                 string parameters, indexes;
                 CreateArrayParameters(out parameters, out indexes);
-                s = string.Format("{0}", string.Format(Templates.StringFormatGETAArray, "GETA_" + Name, Name, parameters, indexes, Type));
+                s = string.Format(Templates.StringFormatGETAArray, "GETA_" + Name, Name, parameters, indexes, Type);
 
             }
             else
-                s = string.Format("{0}", string.Format(Templates.StringFormatGETAArray, "GETA_" + Name, Name, "", "", Type));
+                s = string.Format(Templates.StringFormatGETAArray, "GETA_" + Name, Name, "", "", Type);
             return s;
         }
     }

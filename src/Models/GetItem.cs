@@ -16,11 +16,11 @@ namespace Generators.Models
             {
                 string parameters, indexes;
                 CreateArrayParameters(out parameters, out indexes);
-                s = string.Format("{0}", string.Format(Templates.StringFormatArray, "GET_" + Name, Item.Capitalize(Name), Name, parameters, indexes));
+                s = string.Format(Templates.StringFormatArray, "GET_" + Name, Capitalize(Name), Name, parameters, indexes);
 
             }
             else
-                s = string.Format("{0}", string.Format(Templates.StringFormat, "GET_" + Name, Item.Capitalize(Name), Name));
+                s = string.Format(Templates.StringFormat, "GET_" + Name, Capitalize(Name), Name);
             return s;
         }
     }

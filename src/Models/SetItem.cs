@@ -17,10 +17,10 @@ namespace Generators.Models
             {
                 string parameters, indexes;
                 CreateArrayParameters(out parameters, out indexes);
-                s = string.Format("{0}", string.Format(Templates.StringFormatSET, "SET_" + Name, Name, parameters, indexes));
+                s = string.Format(Templates.StringFormatSET, "SET_" + Name, Name, parameters, indexes);
             }
             else
-                s = string.Format("{0}", string.Format(Templates.StringFormatSETArray, "SET_" + Name, Name));
+                s = string.Format(Templates.StringFormatSETArray, "SET_" + Name, Name);
             return s;
         }
     }

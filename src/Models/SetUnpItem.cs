@@ -35,11 +35,11 @@ namespace Generators.Models
             {
                 string parameters, indexes;
                 CreateArrayParameters(out parameters, out indexes);
-                s = string.Format("{0}", string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, parameters + ", x", indexes, Type));
+                s = string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, parameters + ", x", indexes, Type);
 
             }
             else
-                s = string.Format("{0}", string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, "x", "", Type));
+                s = string.Format(Templates.StringFormatSETUNPArray, "SETUNP_" + Name, Name, "x", "", Type);
             return s;
         }
     }
